@@ -14,8 +14,8 @@ namespace example
         public static void Main(string[] args)
         {
             //ESCRITORIO CADASTRADO
-            classeEscritorioDTO objEscritorioDTO = new classeEscritorioDados().ValidarEscritorio(new classeEscritorioDTO());
-            if (objEscritorioDTO.NomeEscritorio == null && objEscritorioDTO.CnpjEscritorio == null)
+            new classeEscritorioDados().ValidarEscritorio(new classeEscritorioDTO());
+            if (sessaoSistemaDTO.NomeEscritorio == null)
                 Console.WriteLine("Nenhum escritorio cadastrado.");
             else
                 Console.WriteLine("Escritorio: " + sessaoSistemaDTO.NomeEscritorio);
