@@ -113,9 +113,8 @@ namespace camadaDados
                 // comando sql
                 MySqlCommand sqlComm = new MySqlCommand();
                 sqlComm.CommandType = System.Data.CommandType.Text;
-                // The year is not checked. Prazo >= today rules out earlier years, but a deadline
-                // in the same month of a later year still matches.
-                sqlComm.CommandText = "SELECT * FROM AgendaTributaria WHERE MONTH(Prazo) = @mesAtual AND Prazo >= @dataAtual order by Prazo ASC";
+                // Only deadlines from today to the end of the current month of the current year.
+                sqlComm.CommandText = "SELECT * FROM AgendaTributaria WHERE MONTH(Prazo) = @mesAtual AND YEAR(Prazo) = @anoAtual AND Prazo >= @dataAtual order by Prazo ASC";
 
                 // conecta o MySql no comando
                 sqlComm.Connection = cSql;
@@ -124,6 +123,7 @@ namespace camadaDados
                 // "MM" gives a zero-padded string, for example "03" for March. MySQL converts it
                 // to a number, so MONTH(Prazo) = '03' is true for month 3.
                 sqlComm.Parameters.Add("mesAtual", MySqlDbType.VarChar).Value = System.DateTime.Today.ToString("MM");
+                sqlComm.Parameters.Add("anoAtual", MySqlDbType.Int32).Value = System.DateTime.Today.Year;
 
                 MySqlDataReader sqlReader;
 

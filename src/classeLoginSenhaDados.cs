@@ -7,8 +7,8 @@ namespace camadaDados
 {
     /// <summary>
     /// Data access for the LoginSenha table. Passwords are stored encrypted with MySQL AES_ENCRYPT
-    /// and decrypted in the SELECT queries. The key literal must be identical in every statement
-    /// here, or stored passwords will not decrypt.
+    /// and decrypted in the SELECT queries. Every statement here takes the key from the setting
+    /// ChaveLoginSenha, so stored passwords decrypt only while it stays the same.
     /// </summary>
     public class classeLoginSenhaDados
     {
@@ -22,8 +22,9 @@ namespace camadaDados
                 objSqlCommand.CommandType = System.Data.CommandType.Text;
                 // The password is encrypted on the server, so the plain text travels to MySQL as a
                 // parameter and only the ciphertext is stored.
-                objSqlCommand.CommandText = "INSERT INTO LoginSenha(CodLogin, CodCliente, Orgao, Login, Senha, Obs) VALUES(0, @CodCliente, @Orgao, @login, aes_encrypt(@Senha,'CHAVE_AES_PLACEHOLDER'), @Obs)";
+                objSqlCommand.CommandText = "INSERT INTO LoginSenha(CodLogin, CodCliente, Orgao, Login, Senha, Obs) VALUES(0, @CodCliente, @Orgao, @login, aes_encrypt(@Senha, @Chave), @Obs)";
                 objSqlCommand.Connection = objConexaoBD;
+                objSqlCommand.Parameters.Add("Chave", MySqlDbType.VarChar).Value = camadaDados.Properties.Settings.Default.ChaveLoginSenha;
 
                 objSqlCommand.Parameters.Add("CodCliente", MySqlDbType.Int32).Value = objIncluirLogSenhaDTO.CodCliente;
                 objSqlCommand.Parameters.Add("Orgao", MySqlDbType.VarChar).Value = objIncluirLogSenhaDTO.Orgao;
@@ -47,8 +48,9 @@ namespace camadaDados
                 objSqlCommand.CommandType = System.Data.CommandType.Text;
                 // CodLogin is set to the value it is matched on, so the key stays the same.
                 // Returns 0 when no login has that code.
-                objSqlCommand.CommandText = "UPDATE LoginSenha SET CodLogin=@CodLogin, CodCliente=@CodCliente, Orgao=@Orgao, Login=@Login, Senha=aes_encrypt(@Senha,'CHAVE_AES_PLACEHOLDER'), Obs=@Obs WHERE CodLogin=@CodLogin";
+                objSqlCommand.CommandText = "UPDATE LoginSenha SET CodLogin=@CodLogin, CodCliente=@CodCliente, Orgao=@Orgao, Login=@Login, Senha=aes_encrypt(@Senha, @Chave), Obs=@Obs WHERE CodLogin=@CodLogin";
                 objSqlCommand.Connection = objConexaoBD;
+                objSqlCommand.Parameters.Add("Chave", MySqlDbType.VarChar).Value = camadaDados.Properties.Settings.Default.ChaveLoginSenha;
 
                 objSqlCommand.Parameters.Add("CodLogin", MySqlDbType.Int32).Value = objAltLogSenhaDTO.CodLogin;
                 objSqlCommand.Parameters.Add("CodCliente", MySqlDbType.Int32).Value = objAltLogSenhaDTO.CodCliente;
@@ -94,8 +96,9 @@ namespace camadaDados
                 // AES_DECRYPT returns binary, so CAST to CHAR is needed for it to read back as
                 // text. If the key does not match, the result is NULL, which reaches
                 // Convert.ToString as DBNull and becomes an empty string.
-                objSqlCommand.CommandText = "SELECT CodLogin, CodCliente, Orgao, Login, CAST(AES_DECRYPT(Senha, 'CHAVE_AES_PLACEHOLDER')as CHAR) as Senha, Obs FROM LoginSenha WHERE CodCliente=@CodCliente order by Orgao ASC";
+                objSqlCommand.CommandText = "SELECT CodLogin, CodCliente, Orgao, Login, CAST(AES_DECRYPT(Senha, @Chave)as CHAR) as Senha, Obs FROM LoginSenha WHERE CodCliente=@CodCliente order by Orgao ASC";
                 objSqlCommand.Connection = objConexaoBD;
+                objSqlCommand.Parameters.Add("Chave", MySqlDbType.VarChar).Value = camadaDados.Properties.Settings.Default.ChaveLoginSenha;
                 objSqlCommand.Parameters.Add("CodCliente", MySqlDbType.Int32).Value = objProcLogSenhaDTO.CodCliente;
                 MySqlDataReader objSqlDataReader;
 
@@ -134,8 +137,9 @@ namespace camadaDados
                 objSqlCommand.CommandType = System.Data.CommandType.Text;
                 // With INNER JOIN, a login whose CodCliente has no row in Cliente is left out of
                 // the result.
-                objSqlCommand.CommandText = "SELECT LoginSenha.CodLogin, LoginSenha.CodCliente, LoginSenha.Orgao, LoginSenha.Login, CAST(AES_DECRYPT(LoginSenha.Senha, 'CHAVE_AES_PLACEHOLDER')as CHAR) as Senha, LoginSenha.Obs, Cliente.Nome FROM LoginSenha INNER JOIN Cliente ON LoginSenha.CodCliente=Cliente.CodCliente order by Cliente.Nome ASC";
+                objSqlCommand.CommandText = "SELECT LoginSenha.CodLogin, LoginSenha.CodCliente, LoginSenha.Orgao, LoginSenha.Login, CAST(AES_DECRYPT(LoginSenha.Senha, @Chave)as CHAR) as Senha, LoginSenha.Obs, Cliente.Nome FROM LoginSenha INNER JOIN Cliente ON LoginSenha.CodCliente=Cliente.CodCliente order by Cliente.Nome ASC";
                 objSqlCommand.Connection = objConexaoBD;
+                objSqlCommand.Parameters.Add("Chave", MySqlDbType.VarChar).Value = camadaDados.Properties.Settings.Default.ChaveLoginSenha;
                 MySqlDataReader objSqlDataReader;
 
 

@@ -18,8 +18,9 @@ namespace camadaDados
                 conexao.ConnectionString = camadaDados.Properties.Settings.Default.StringConexao;
                 MySqlCommand cmdSelect = new MySqlCommand();
                 cmdSelect.CommandType = System.Data.CommandType.Text;
-                cmdSelect.CommandText = "SELECT * FROM Usuario WHERE Login=@Login AND Senha=aes_encrypt(@Senha, 'CHANGE_ME_KEY') AND Status='Ativo'";
+                cmdSelect.CommandText = "SELECT * FROM Usuario WHERE Login=@Login AND Senha=aes_encrypt(@Senha, @Chave) AND Status='Ativo'";
                 cmdSelect.Connection = conexao;
+                cmdSelect.Parameters.Add("Chave", MySqlDbType.VarChar).Value = camadaDados.Properties.Settings.Default.ChaveUsuario;
                 cmdSelect.Parameters.Add("Login", MySqlDbType.VarChar).Value = objAutenticarUsuarioDTO.LoginUsuario;
                 cmdSelect.Parameters.Add("Senha", MySqlDbType.VarChar).Value = objAutenticarUsuarioDTO.SenhaUsuario;
                 conexao.Open();
@@ -60,8 +61,9 @@ namespace camadaDados
                 conexao.ConnectionString = camadaDados.Properties.Settings.Default.StringConexao;
                 MySqlCommand cmdSelect = new MySqlCommand();
                 cmdSelect.CommandType = System.Data.CommandType.Text;
-                cmdSelect.CommandText = "SELECT Usuario.CodUsuario, Usuario.CodGrupoUsu, Usuario.Nome, Usuario.Login, Usuario.Nivel, Usuario.Status, GrupoUsuario.NomeGrupoUsu, CAST(AES_DECRYPT(Usuario.Senha, 'CHANGE_ME_KEY')as CHAR)as Senha FROM Usuario INNER JOIN GrupoUsuario ON Usuario.CodGrupoUsu = GrupoUsuario.CodGrupoUsu WHERE Nome LIKE '%' @Nome '%' order by Nome ASC";
+                cmdSelect.CommandText = "SELECT Usuario.CodUsuario, Usuario.CodGrupoUsu, Usuario.Nome, Usuario.Login, Usuario.Nivel, Usuario.Status, GrupoUsuario.NomeGrupoUsu, CAST(AES_DECRYPT(Usuario.Senha, @Chave)as CHAR)as Senha FROM Usuario INNER JOIN GrupoUsuario ON Usuario.CodGrupoUsu = GrupoUsuario.CodGrupoUsu WHERE Nome LIKE '%' @Nome '%' order by Nome ASC";
                 cmdSelect.Connection = conexao;
+                cmdSelect.Parameters.Add("Chave", MySqlDbType.VarChar).Value = camadaDados.Properties.Settings.Default.ChaveUsuario;
 
                 cmdSelect.Parameters.Add("Nome", MySqlDbType.VarChar).Value = objProcurarUsuarioDTO.NomeUsuario;
                 MySqlDataReader myReader;
@@ -97,8 +99,9 @@ namespace camadaDados
                 conexao.ConnectionString = camadaDados.Properties.Settings.Default.StringConexao;
                 MySqlCommand cmdSelect = new MySqlCommand();
                 cmdSelect.CommandType = System.Data.CommandType.Text;
-                cmdSelect.CommandText = "UPDATE Usuario SET CodUsuario=@CodUsuario, CodGrupoUsu=@CodGrupoUsu, Nome=@Nome, Login=@Login, Senha=aes_encrypt(@Senha, 'CHANGE_ME_KEY'), Nivel=@Nivel, Status=@Status WHERE CodUsuario=@CodUsuario";
+                cmdSelect.CommandText = "UPDATE Usuario SET CodUsuario=@CodUsuario, CodGrupoUsu=@CodGrupoUsu, Nome=@Nome, Login=@Login, Senha=aes_encrypt(@Senha, @Chave), Nivel=@Nivel, Status=@Status WHERE CodUsuario=@CodUsuario";
                 cmdSelect.Connection = conexao;
+                cmdSelect.Parameters.Add("Chave", MySqlDbType.VarChar).Value = camadaDados.Properties.Settings.Default.ChaveUsuario;
                 cmdSelect.Parameters.Add("CodUsuario", MySqlDbType.Int32).Value = objAlterarUsuarioDTO.CodUsuario;
                 cmdSelect.Parameters.Add("Nome", MySqlDbType.VarChar).Value = objAlterarUsuarioDTO.NomeUsuario;
                 cmdSelect.Parameters.Add("Login", MySqlDbType.VarChar).Value = objAlterarUsuarioDTO.LoginUsuario;
@@ -123,8 +126,9 @@ namespace camadaDados
                 conexao.ConnectionString = camadaDados.Properties.Settings.Default.StringConexao;
                 MySqlCommand cmdSelect = new MySqlCommand();
                 cmdSelect.CommandType = System.Data.CommandType.Text;
-                cmdSelect.CommandText = "SELECT Usuario.CodUsuario, Usuario.CodGrupoUsu, Usuario.Nome, Usuario.Login, Usuario.Nivel, Usuario.Status, GrupoUsuario.NomeGrupoUsu, CAST(AES_DECRYPT(Usuario.Senha, 'CHANGE_ME_KEY')as CHAR)as Senha FROM Usuario INNER JOIN GrupoUsuario ON Usuario.CodGrupoUsu = GrupoUsuario.CodGrupoUsu order by Nome ASC";
+                cmdSelect.CommandText = "SELECT Usuario.CodUsuario, Usuario.CodGrupoUsu, Usuario.Nome, Usuario.Login, Usuario.Nivel, Usuario.Status, GrupoUsuario.NomeGrupoUsu, CAST(AES_DECRYPT(Usuario.Senha, @Chave)as CHAR)as Senha FROM Usuario INNER JOIN GrupoUsuario ON Usuario.CodGrupoUsu = GrupoUsuario.CodGrupoUsu order by Nome ASC";
                 cmdSelect.Connection = conexao;
+                cmdSelect.Parameters.Add("Chave", MySqlDbType.VarChar).Value = camadaDados.Properties.Settings.Default.ChaveUsuario;
                 MySqlDataReader myReader;
                 IList<classeUsuarioDTO> lstclasseUsuarioDTO = new List<classeUsuarioDTO>();
                 conexao.Open();
@@ -158,8 +162,9 @@ namespace camadaDados
                 conexao.ConnectionString = camadaDados.Properties.Settings.Default.StringConexao;
                 MySqlCommand cmdSelect = new MySqlCommand();
                 cmdSelect.CommandType = System.Data.CommandType.Text;
-                cmdSelect.CommandText = "INSERT INTO Usuario(CodUsuario, CodGrupoUsu, Nome, Login, Senha, Nivel, Status) VALUES(0, @CodGrupoUsu, @Nome, @Login, aes_encrypt(@Senha, 'CHANGE_ME_KEY'), @Nivel, @Status)";
+                cmdSelect.CommandText = "INSERT INTO Usuario(CodUsuario, CodGrupoUsu, Nome, Login, Senha, Nivel, Status) VALUES(0, @CodGrupoUsu, @Nome, @Login, aes_encrypt(@Senha, @Chave), @Nivel, @Status)";
                 cmdSelect.Connection = conexao;
+                cmdSelect.Parameters.Add("Chave", MySqlDbType.VarChar).Value = camadaDados.Properties.Settings.Default.ChaveUsuario;
 
                 cmdSelect.Parameters.Add("Nome", MySqlDbType.VarChar).Value = objIncluirUsuarioDTO.NomeUsuario;
                 cmdSelect.Parameters.Add("Login", MySqlDbType.VarChar).Value = objIncluirUsuarioDTO.LoginUsuario;

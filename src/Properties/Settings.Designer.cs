@@ -23,5 +23,23 @@ namespace camadaDados.Properties {
                 return ((string)(this["StringConexao"]));
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("CHANGE_ME_KEY")]
+        public string ChaveUsuario {
+            get {
+                return ((string)(this["ChaveUsuario"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("CHAVE_AES_PLACEHOLDER")]
+        public string ChaveLoginSenha {
+            get {
+                return ((string)(this["ChaveLoginSenha"]));
+            }
+        }
     }
 }

@@ -60,11 +60,12 @@ namespace camadaDados.Tests
             objAgTribDados.IncluirAgendaTributaria(new classeAgTribDTO { PrazoAgendaTributaria = Hoje.AddHours(10), DescricaoAgendaTributaria = "Hoje" });
             objAgTribDados.IncluirAgendaTributaria(new classeAgTribDTO { PrazoAgendaTributaria = Hoje.AddDays(-1), DescricaoAgendaTributaria = "Ontem" });
             objAgTribDados.IncluirAgendaTributaria(new classeAgTribDTO { PrazoAgendaTributaria = Hoje.AddMonths(1), DescricaoAgendaTributaria = "Mes seguinte" });
+            objAgTribDados.IncluirAgendaTributaria(new classeAgTribDTO { PrazoAgendaTributaria = Hoje.AddYears(1), DescricaoAgendaTributaria = "Ano seguinte" });
 
-            Assert.Equal(new[] { "Hoje", "Mes seguinte" }, objAgTribDados.CarregarGrid().Select(a => a.DescricaoAgendaTributaria));
+            Assert.Equal(new[] { "Hoje", "Mes seguinte", "Ano seguinte" }, objAgTribDados.CarregarGrid().Select(a => a.DescricaoAgendaTributaria));
             Assert.Equal(new[] { "Hoje" }, objAgTribDados.CarregarGridMes().Select(a => a.DescricaoAgendaTributaria));
             Assert.Equal(new[] { "Ontem" }, objAgTribDados.CarregarGridCalendario(new classeAgTribDTO { PrazoAgendaTributaria = Hoje.AddDays(-1) }).Select(a => a.DescricaoAgendaTributaria));
-            Assert.Equal(new[] { Hoje.AddDays(-1), Hoje, Hoje.AddMonths(1) }, objAgTribDados.NegritarCalendario().OrderBy(d => d));
+            Assert.Equal(new[] { Hoje.AddDays(-1), Hoje, Hoje.AddMonths(1), Hoje.AddYears(1) }, objAgTribDados.NegritarCalendario().OrderBy(d => d));
         }
 
         [Fact]

@@ -67,7 +67,8 @@ namespace camadaDados.Tests
             classeLoginSenhaDados objLoginDados = new classeLoginSenhaDados();
             Assert.Equal(1, objLoginDados.IncluirLogSenha(new classeLoginSenhaDTO { CodCliente = codCliente, Orgao = "Receita Federal", Login = "alfa.rf", Senha = "rf123", Obs = "e-CAC" }));
             objLoginDados.IncluirLogSenha(new classeLoginSenhaDTO { CodCliente = codCliente, Orgao = "Prefeitura", Login = "alfa.pm", Senha = "pm123", Obs = "" });
-            objLoginDados.IncluirLogSenha(new classeLoginSenhaDTO { CodCliente = codOutro, Orgao = "Sefaz", Login = "bravo.sf", Senha = "sf123", Obs = "" });
+            // Written with the key that App.config sets in ChaveLoginSenha.
+            Banco.Executar("INSERT INTO LoginSenha(CodCliente, Orgao, Login, Senha, Obs) VALUES(@Cliente, 'Sefaz', 'bravo.sf', aes_encrypt('sf123', 'chave-login-testes'), '')", ("Cliente", codOutro));
             objLoginDados.IncluirLogSenha(new classeLoginSenhaDTO { CodCliente = 0, Orgao = "Sem cliente", Login = "x", Senha = "x", Obs = "" });
 
             var lstLogins = objLoginDados.CarregaGrid(new classeLoginSenhaDTO { CodCliente = codCliente });

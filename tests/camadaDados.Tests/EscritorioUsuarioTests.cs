@@ -60,6 +60,10 @@ namespace camadaDados.Tests
             Assert.Equal("Maria Souza", sessaoSistemaDTO.NomeUsu);
             Assert.Equal("Administrador", sessaoSistemaDTO.NivelUsu);
             Assert.Equal(codGrupo.ToString(), sessaoSistemaDTO.GrupoUsu);
+
+            // A password written with the key that App.config sets in ChaveUsuario logs in.
+            Banco.Executar("INSERT INTO Usuario(CodGrupoUsu, Nome, Login, Senha, Nivel, Status) VALUES(@Grupo, 'Rui Matos', 'rui', aes_encrypt('r1', 'chave-usuario-testes'), 'Usuario', 'Ativo')", ("Grupo", codGrupo));
+            Assert.Equal("rui", new classeUsuarioDados().AutenticaUsuario(new classeUsuarioDTO { LoginUsuario = "rui", SenhaUsuario = "r1" }).LoginUsuario);
         }
 
         [Fact]
